@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CharacterCreationScript : MonoBehaviour
+{
+    public void VitUp()
+    {
+
+    }
+
+}
