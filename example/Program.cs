@@ -96,7 +96,10 @@ public static class Program
     static GameObject MainMenu()
     {
         GameObject menu = new GameObject("MainMenu");
-        menu.AddComponent<MainMenuUI>();
+        GameObject settings = Label("SettingsPanel");
+        settings.GetComponent<Text>().text = "Settings";
+        settings.SetActive(false);
+        menu.AddComponent<MainMenuUI>().SettingsPanel = settings;
         return menu;
     }
 
@@ -125,7 +128,7 @@ public static class Program
             }
         }
 
-        Fighter(Place<Character>("Hero", "Player", "0,0", ui), 2, "Sword", false);
+        ui.AddComponent<CharacterCreationScript>().CreatedCharacter = Fighter(Place<Character>("Hero", "Player", "0,0", ui), 2, "Sword", false).gameObject;
         Fighter(Place<Character>("Archer", "Player", "0,4", ui), 2, "Bow", true);
         Fighter(Place<Enemy>("Ghoul", "Enemy", "4,4", ui), 1, "Claws", false).Explodes = true;
         Place<WorldObject>("Rock", "Terrain", "1,0", ui).MaxHealth = 12;

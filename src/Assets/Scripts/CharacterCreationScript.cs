@@ -2,9 +2,11 @@ using UnityEngine;
 
 public class CharacterCreationScript : MonoBehaviour
 {
+    public GameObject CreatedCharacter;
+
     public void VitUp()
     {
-
+        CreatedCharacter.GetComponent<Character>().Vitality += 1;
     }
 
 }

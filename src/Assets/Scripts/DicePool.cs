@@ -53,7 +53,7 @@ public class DicePool
 
     public int Roll()
     {
-        int result = 0;
+        int result = this.Bonus;
         Results.Clear();
         for (int i = 0; i < this.NumberOfDice; i++)
         {
