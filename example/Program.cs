@@ -79,15 +79,17 @@ public static class Program
         {
             output.WriteLine(text.gameObject.name + ": " + text.text);
         }
+        WorldObject[] objects = Object.FindObjectsOfType<WorldObject>();
         for (int z = 4; scene == 1 && z >= 0; z--)
         {
             string row = "";
             for (int x = 0; x < 5; x++)
             {
                 GameObject tile = GameObject.Find(x + "," + z);
-                WorldObject standing = Object.FindObjectsOfType<WorldObject>().FirstOrDefault(o => o.Occupies == tile);
+                WorldObject standing = objects.FirstOrDefault(o => o.Occupies == tile);
+                TileCode code = tile.GetComponent<TileCode>();
                 Material shown = tile.GetComponent<Renderer>().material;
-                row += standing != null ? standing.gameObject.name[0] : shown == tile.GetComponent<TileCode>().MoveMat ? '+' : shown == tile.GetComponent<TileCode>().RangeMat ? '*' : '.';
+                row += standing != null ? standing.gameObject.name[0] : shown == code.MoveMat ? '+' : shown == code.RangeMat ? '*' : '.';
             }
             output.WriteLine(row);
         }
