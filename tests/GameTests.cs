@@ -102,9 +102,13 @@ public class GameTests
         Assert.Equal(4, hero.move);
         Assert.Equal(6, hero.TotalDice);
         Assert.Equal(40, hero.Sanity);
-        Assert.Equal(38, Find<Character>("Archer").Sanity);
+        Assert.Equal(40, Find<Character>("Archer").Sanity);
+        Assert.Equal(40, Find<Character>("Archer").Health);
         Assert.True(Vector3.Distance(Find<Enemy>("Ghoul").Occupies.transform.position, GameObject.Find("0,4").transform.position) < 3);
         Assert.False(Find<TileCode>("4,4").occupied);
+
+        Play("press NewGame", "click Hero", "click 3,3", "press Move", "press EndTurn");
+        Assert.Equal(38, Find<Character>("Hero").Sanity);
     }
 
     [Fact]
@@ -113,6 +117,12 @@ public class GameTests
         Play("press NewGame", "click Hero", "click Rock", "type 2", "press Attack", "type 2", "press Attack", "type 2", "press Attack");
         Assert.Null(GameObject.Find("Rock"));
         Assert.False(Find<TileCode>("1,0").occupied);
+
+        WorldObject hero = Find<WorldObject>("Hero");
+        hero.Destructable = false;
+        hero.Health = 0;
+        hero.TakeDamage(3, false);
+        Assert.NotNull(GameObject.Find("Hero"));
 
         Find<Character>("Archer").TakeDamage(40);
         Assert.Null(GameObject.Find("Archer"));

@@ -64,8 +64,13 @@ public class Enemy : Character
     public string attack(GameObject Input, int numberOfDice, DicePool defRoll)
     {
 
-        Input.GetComponent<WorldObject>().TakeDamage(2);
-        return base.attack(Input, numberOfDice, defRoll);
+        string result = base.attack(Input, numberOfDice, defRoll);
+        //only an attack that is made, not refused, has a roll total
+        if (result.Contains(" Total : "))
+        {
+            Input.GetComponent<WorldObject>().TakeDamage(2);
+        }
+        return result;
 
     }
 

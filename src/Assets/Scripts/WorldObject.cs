@@ -94,7 +94,7 @@ public class WorldObject : MonoBehaviour
             Health -= damage;
         }
 
-        if (Health < 1)
+        if (this.Destructable && Health < 1)
         {
             OutOfHealth();
         }
