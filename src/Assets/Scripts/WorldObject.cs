@@ -92,11 +92,11 @@ public class WorldObject : MonoBehaviour
         if (this.Destructable)
         {
             Health -= damage;
-        }
 
-        if (this.Destructable && Health < 1)
-        {
-            OutOfHealth();
+            if (Health < 1)
+            {
+                OutOfHealth();
+            }
         }
 
 
