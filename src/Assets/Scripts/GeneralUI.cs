@@ -94,8 +94,6 @@ public class GeneralUI : MonoBehaviour
 
     public void Move()
     {
-        float distance = Vector3.Distance((TargetCharacter.transform.position + Vector3.up), ActiveCharacter.transform.position);
-
         if (TargetCharacter.tag == "Tile" && !TargetCharacter.GetComponent<TileCode>().occupied)
         {
             ActiveCharacter.GetComponent<Character>().MoveChar(TargetCharacter);
