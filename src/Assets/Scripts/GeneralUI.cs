@@ -116,9 +116,9 @@ public class GeneralUI : MonoBehaviour
         {
             Player.GetComponent<WorldObject>().EndTurn();
         }
-        foreach (GameObject Terrai in Terrain)
+        foreach (GameObject TerrainObject in Terrain)
         {
-            Terrai.GetComponent<WorldObject>().EndTurn();
+            TerrainObject.GetComponent<WorldObject>().EndTurn();
         }
     }
 
